@@ -19,7 +19,14 @@ public class ShipScript : MonoBehaviour {
         IsDestroig = false;
     }
 
+    /// <summary>
+    /// A click shoots the ship; a ship is shot once.
+    /// </summary>
     void OnMouseUp()
     {
+        if (IsDestroig)
+            return;
+        IsDestroig = true;
+        BonusScript.ShipDestroyed(this);
     }
 }

@@ -1754,8 +1754,19 @@ public class SlotManagerScript : MonoBehaviour
 		SoundClockTick.Stop();
 	}
 
+	//Показываем кнопку, которая меняет состояние звука, и прячем другую
 	void CheckStatusSoundButtons()
 	{
+		if (isSoundMute)
+		{
+			AnimationShowControl(SoundOnButton);
+			AnimationHideControl(SoundOffButton);
+		}
+		else
+		{
+			AnimationShowControl(SoundOffButton);
+			AnimationHideControl(SoundOnButton);
+		}
 	}
 
     public void PlaySoundBackground()
