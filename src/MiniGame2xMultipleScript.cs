@@ -181,6 +181,7 @@ public class MiniGame2xMultipleScript : MonoBehaviour {
         }
         else
         {
+            Bonus = 0;
             CloseGame();
         }
     }
@@ -220,8 +221,8 @@ public class MiniGame2xMultipleScript : MonoBehaviour {
         if (SlotManagerScript != null)
             SlotManagerScript.PlaySoundsButtonClick();
 
-        // Bonus is set to LastWin here; on a loss CloseGame runs without this, so Bonus keeps
-        // whatever it held before.
+        // Bonus is set to LastWin here; a lost round sets it to 0 before CloseGame, so nothing
+        // is paid.
         Bonus = LastWin;
 
         CloseGame();

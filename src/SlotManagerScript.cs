@@ -399,10 +399,11 @@ public class SlotManagerScript : MonoBehaviour
             return;
 
         PlaySoundsButtonClick();
-        // A manual stop always ends auto mode, but the Auto and StopAuto buttons are not swapped
-        // back here.
+        // A manual stop always ends auto mode and swaps the Auto and StopAuto buttons back.
         if (AutoSpinMode == true)
             AutoSpinMode = false;
+        AnimationShowControl(AutoSpinButton);
+        AnimationHideControl(StopAutoSpinButton);
         OnSpinBegin();
         //уменьшаем скорость вращения каждого ряда по очереди - первый , потом второй и т.д.
         slot.spin(false);
@@ -930,7 +931,7 @@ public class SlotManagerScript : MonoBehaviour
 		
 		bool IsFindScatter = false;
 		SlotReel CurrentReel = slot.reels[reelIndex - 1];
-		for (int rowIndex = 1; rowIndex < 4; ++rowIndex)
+		for (int rowIndex = 2; rowIndex < 5; ++rowIndex)
         {
 	        GameObject CurrentSymbol = CurrentReel.symbols[rowIndex];
 	        SlotSymbol CurrentSlotSymbol = CurrentSymbol.GetComponent<SlotSymbol>();
@@ -1579,14 +1580,14 @@ public class SlotManagerScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Only credits, lines and bet per line are written here. QtySpinBonusGame is saved only on the
-    /// first run, so its progress in later sessions is not written back.
+    /// Credits, lines, bet per line and the count towards the bonus game are written here.
     /// </summary>
     public void SaveCredits()
     {
         ObscuredPrefs.SetInt("Credits", Credits);
 		ObscuredPrefs.SetInt("Lines", (int)slot.refs.credits.linesPlayed);
 		ObscuredPrefs.SetInt("BetPerLine", (int)slot.refs.credits.betPerLine);
+		ObscuredPrefs.SetInt("QtySpinBonusGame", QtySpinBonusGame);
 		ObscuredPrefs.Save();
     }
 
