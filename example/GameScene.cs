@@ -79,6 +79,7 @@ public class GameScene
         m.SpinButton = MakeButton(canvas, "Spin", m.PressSpinButton);
         m.SpinButtonText = MakeText(m.SpinButton.gameObject, "Label");
         m.StopButton = MakeButton(canvas, "Stop", m.PressStopButton);
+        m.StopButton.gameObject.SetActive(false);
         m.AutoSpinButton = MakeButton(canvas, "AutoSpin", m.PressAutoSpinButton);
         m.StopAutoSpinButton = MakeButton(canvas, "StopAutoSpin", m.PressStopAutoButton);
         m.LinePlusButton = MakeButton(canvas, "LinePlus", m.PressLinePlusButton);
