@@ -290,7 +290,7 @@ namespace UnityEngine
         /// </summary>
         static void CopyFields(Object from, Object to, Dictionary<Object, Object> map)
         {
-            for (Type t = from.GetType(); t != typeof(Component) && t != typeof(MonoBehaviour); t = t.BaseType)
+            for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (!f.IsDefined(typeof(NonSerializedAttribute), false))
                         f.SetValue(to, Remap(f.GetValue(from), map));

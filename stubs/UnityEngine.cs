@@ -124,7 +124,7 @@ namespace UnityEngine
 
     public class Component : Object
     {
-        [System.NonSerialized] internal GameObject owner;
+        internal GameObject owner;
 
         public GameObject gameObject { get { return owner; } }
 

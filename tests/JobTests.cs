@@ -1,7 +1,6 @@
 using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
