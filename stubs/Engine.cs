@@ -40,7 +40,7 @@ namespace UnityEngine
         /// <summary>
         /// The game clock, in seconds.
         /// </summary>
-        public static float time { get { return frame * FrameTime; } }
+        internal static float time { get { return frame * FrameTime; } }
 
         /// <summary>
         /// Unloads the scene: every object goes at once, after OnDisable and OnDestroy, and the
