@@ -381,7 +381,7 @@ public class SlotManagerScript : MonoBehaviour
     {
         if (slot.refs.credits.totalBet() > Credits)
         {
-            for (int i = 1; i < slot.refs.credits.betPerLine; i++)
+            for (int i = 1, bet = slot.refs.credits.betPerLine; i < bet; i++)
             {
                 slot.refs.credits.decBetPerLine();
                 if (slot.refs.credits.totalBet() <= Credits)

@@ -62,9 +62,10 @@ public class RuleTests : GameTest
     [Fact]
     public void Spin_ThatCantBePaidChargesNothingAndTurnsNoReel()
     {
-        Saved(10, 20, 1, 40);
+        Saved(10, 20, 100, 40);
         Start();
         Click(Manager.SpinButton);
+        Assert.Equal(1, Scene.Slot.refs.credits.betPerLine);
         Assert.Equal(10, Credits);
         Assert.Equal(SlotState.ready, Scene.Slot.state);
         Assert.Contains("А бабла то нету!", Log.ToString());
