@@ -71,6 +71,7 @@ public class MiniGame2xMultipleScript : MonoBehaviour {
     void InitGameParm2(GameObject WinCard)
     {
         IsBlocked = false;
+        CollectButton.interactable = true;
 
         if (CardDialer != null)
             Object.DestroyObject(CardDialer);
@@ -129,6 +130,8 @@ public class MiniGame2xMultipleScript : MonoBehaviour {
             return;
 
         IsBlocked = true;
+        // Collect stays disabled while the cards are revealed, so a lost round pays nothing.
+        CollectButton.interactable = false;
 
         SlotManagerScript.PlayAudioClipShot(MoveCardSound);
         CardScript CurrCard =  Card.GetComponent<CardScript>();

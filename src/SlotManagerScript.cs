@@ -1256,7 +1256,7 @@ public class SlotManagerScript : MonoBehaviour
 
                 // FeatureWin is reset only after the summary text has taken its value.
                 FeatureWin = 0;
-				if (ManagerSingleton.Instance != null)
+				if (ManagerSingleton.Instance != null && AdsSystem_Manager.Instance != null)
 					AdsSystem_Manager.Instance.ShowInterstitial(AdsSystem_Manager.EnumPlaceInterstitial.WinFreeGame);
 				if (AutoSpinMode == true)
 				{
@@ -1536,7 +1536,7 @@ public class SlotManagerScript : MonoBehaviour
         SetCreditsText();
         Destroy(BonusGameInstance);
         BonusGameInstance = null;
-	    if (ManagerSingleton.Instance != null)
+	    if (ManagerSingleton.Instance != null && AdsSystem_Manager.Instance != null)
 		    AdsSystem_Manager.Instance.ShowInterstitial(AdsSystem_Manager.EnumPlaceInterstitial.WinBonusGame);
 		SetStatusMultiply2XButton(false);
 

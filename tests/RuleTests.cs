@@ -25,7 +25,9 @@ public class RuleTests : GameTest
         WinAndDoubleUp();
         Pick(true);
         Assert.Equal(20, LastWin);
-        Pick(false);
+        Assert.True(Engine.Click(Card(false)));
+        Assert.False(Engine.Click(DoubleUp.CollectButton));
+        Run(3);
         Assert.Null(Manager.ShowedMiniGame);
         Assert.Equal(1999, Credits);
         Assert.Equal(0, LastWin);
@@ -87,5 +89,22 @@ public class RuleTests : GameTest
         Run(5);
         Assert.Equal("19", Manager.QtyFreeGameText.text);
         Assert.Equal(2001, Credits);
+    }
+
+    [Fact]
+    public void FreeGames_EndWithoutTheAdServiceStillGivesTheSpinBack()
+    {
+        Saved(2000, 1, 1, 40);
+        Start();
+        AdsSystem_Manager.Instance = null;
+        Lay(Nine, Ten, Jack, Queen, King);
+        for (int reel = 0; reel < 3; reel++)
+            LayStrip(reel, GameScene.Scatter, Nine + 2 * reel, Ten + 2 * reel);
+        Click(Manager.SpinButton);
+        Run(6.5f);
+        for (int i = 0; i < 10; i++)
+            Spin(Nine, Ten, Jack, Queen, King);
+        Assert.Equal("FEATURE WIN 0 IN 10 FREE GAMES", Manager.ShowedFreeGameMenu.GetComponent<MenuFreeGameScript>().InfoText.text);
+        Assert.True(Manager.SpinButton.interactable);
     }
 }
