@@ -73,8 +73,10 @@ public class RuleTests : GameTest
         Assert.Contains("А бабла то нету!", Log.ToString());
     }
 
-    [Fact]
-    public void FreeGames_MoreScattersDuringThemAddTenSpins()
+    /// <summary>
+    /// Three scatters on the first three reels win ten free games, and their banner has gone.
+    /// </summary>
+    void WinFreeGames()
     {
         Saved(2000, 1, 1, 40);
         Start();
@@ -83,6 +85,12 @@ public class RuleTests : GameTest
             LayStrip(reel, GameScene.Scatter, Nine + 2 * reel, Ten + 2 * reel);
         Click(Manager.SpinButton);
         Run(6.5f);
+    }
+
+    [Fact]
+    public void FreeGames_MoreScattersDuringThemAddTenSpins()
+    {
+        WinFreeGames();
         Assert.Equal("10", Manager.QtyFreeGameText.text);
 
         Click(Manager.SpinButton);
@@ -94,14 +102,8 @@ public class RuleTests : GameTest
     [Fact]
     public void FreeGames_EndWithoutTheAdServiceStillGivesTheSpinBack()
     {
-        Saved(2000, 1, 1, 40);
-        Start();
+        WinFreeGames();
         AdsSystem_Manager.Instance = null;
-        Lay(Nine, Ten, Jack, Queen, King);
-        for (int reel = 0; reel < 3; reel++)
-            LayStrip(reel, GameScene.Scatter, Nine + 2 * reel, Ten + 2 * reel);
-        Click(Manager.SpinButton);
-        Run(6.5f);
         for (int i = 0; i < 10; i++)
             Spin(Nine, Ten, Jack, Queen, King);
         Assert.Equal("FEATURE WIN 0 IN 10 FREE GAMES", Manager.ShowedFreeGameMenu.GetComponent<MenuFreeGameScript>().InfoText.text);
