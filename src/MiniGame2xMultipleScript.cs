@@ -196,7 +196,7 @@ public class MiniGame2xMultipleScript : MonoBehaviour {
         Bonus = LastWin * 2;
         LastWin = Bonus;
         if (SlotManagerScript != null)
-            SlotManagerScript.LastWinText.text = (string)LastWin.ToString();
+            SlotManagerScript.LastWinText.text = LastWin.ToString();
 
         RoundNum++;
 
@@ -235,7 +235,7 @@ public class MiniGame2xMultipleScript : MonoBehaviour {
     {
         if (RoundNumText != null)
             RoundNumText.text = 
-                (string)"ROUND " + RoundNum.ToString() + (string)"/5";
+                "ROUND " + RoundNum.ToString() + "/5";
     }
 
     void MoveCardToHistory(GameObject WinCard)

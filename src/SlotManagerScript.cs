@@ -604,7 +604,7 @@ public class SlotManagerScript : MonoBehaviour
         ShowedMiniGame.transform.SetAsLastSibling();
         MiniGame2xMultipleScript minigame_script = ShowedMiniGame.GetComponent<MiniGame2xMultipleScript>();
         if (minigame_script != null)
-            minigame_script.InitGame((int)LastWin);
+            minigame_script.InitGame(LastWin);
     }
 
     //Переход с игре сразу же в главное меню
@@ -1585,8 +1585,8 @@ public class SlotManagerScript : MonoBehaviour
     public void SaveCredits()
     {
         ObscuredPrefs.SetInt("Credits", Credits);
-		ObscuredPrefs.SetInt("Lines", (int)slot.refs.credits.linesPlayed);
-		ObscuredPrefs.SetInt("BetPerLine", (int)slot.refs.credits.betPerLine);
+		ObscuredPrefs.SetInt("Lines", slot.refs.credits.linesPlayed);
+		ObscuredPrefs.SetInt("BetPerLine", slot.refs.credits.betPerLine);
 		ObscuredPrefs.SetInt("QtySpinBonusGame", QtySpinBonusGame);
 		ObscuredPrefs.Save();
     }
