@@ -1410,11 +1410,10 @@ public class SlotManagerScript : MonoBehaviour
 			WinFrameInstantiate.GetComponent<Renderer>().sortingOrder = 15;
 			LineBackList.Add(WinFrameInstantiate);
 			
-			int LineNumberCorrect = LineNumber;
 		    if (isFirstLoop && isFirstSymbol)
-        	    CreateWinFrameSmall(WinFrameInstantiate, Winpaid, LineNumberCorrect);
+        	    CreateWinFrameSmall(WinFrameInstantiate, Winpaid, LineNumber);
 		    if (isFirstSymbol)
-        	    CreateLineNumFrame(WinFrameInstantiate, LineNumberCorrect);
+        	    CreateLineNumFrame(WinFrameInstantiate, LineNumber);
 				
 			WinFrameInstantiate = null;
 		}
