@@ -166,9 +166,9 @@ public class MiniGame2xMultipleScript : MonoBehaviour {
             if (card != CardOpen)
             {
                 SlotManagerScript.PlayAudioClipShot(CardOpenSound);
-                CardScript temp = card.GetComponent<CardScript>();
-                if (temp != null)
-                    temp.HideShirt();
+                CardScript CurrCard = card.GetComponent<CardScript>();
+                if (CurrCard != null)
+                    CurrCard.HideShirt();
                 yield return new WaitForSeconds(0.25f);
             }
         }
