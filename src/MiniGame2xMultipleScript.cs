@@ -65,10 +65,10 @@ public class MiniGame2xMultipleScript : MonoBehaviour {
         ListCards.Clear();
 
         // Passing null means no earlier winning card is kept, so every old card is destroyed.
-        InitGameParm2(null);
+        DealRound(null);
     }
 
-    void InitGameParm2(GameObject WinCard)
+    void DealRound(GameObject WinCard)
     {
         IsBlocked = false;
         CollectButton.interactable = true;
@@ -207,7 +207,7 @@ public class MiniGame2xMultipleScript : MonoBehaviour {
         }
         else
         {
-            InitGameParm2(WinCard);
+            DealRound(WinCard);
         }
     }
 
