@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job of the game, as ../shared/JOBS.md lists them.
+/// One test a job of the game.
 /// </summary>
 public class JobTests : GameTest
 {
