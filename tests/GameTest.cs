@@ -125,6 +125,33 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>
+    /// Wins 10 on one line and opens the double-up game. With one card in the deck, every card
+    /// dealt ties with the dealer's and so wins.
+    /// </summary>
+    protected void WinAndDoubleUp(params string[] deck)
+    {
+        Saved(2000, 1, 1, 40);
+        Start();
+        if (deck.Length > 0)
+            LayDeck(deck);
+        Spin(Ace, Ace, Ace, Nine, Ten);
+        Click(Manager.Multiply2XButton);
+    }
+
+    /// <summary>
+    /// Spins three scatters onto the first three reels, which win ten free games.
+    /// </summary>
+    protected void SpinThreeScatters()
+    {
+        Saved(2000, 1, 1, 40);
+        Start();
+        Lay(Nine, Ten, Jack, Queen, King);
+        for (int reel = 0; reel < 3; reel++)
+            LayStrip(reel, GameScene.Scatter, Nine + 2 * reel, Ten + 2 * reel);
+        Click(Manager.SpinButton);
+    }
+
+    /// <summary>
     /// A face-down card of the double-up game that beats the dealer's card, or that loses to it.
     /// </summary>
     protected GameObject Card(bool beatsDealer)

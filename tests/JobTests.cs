@@ -141,12 +141,8 @@ public class JobTests : GameTest
     [Fact]
     public void DoubleUp_AWonRoundDoublesAndCollectPaysIt()
     {
-        Saved(2000, 1, 1, 40);
-        Start();
-        LayDeck("AS");
-        Spin(Ace, Ace, Ace, Nine, Ten);
+        WinAndDoubleUp("AS");
         Assert.Equal(10, LastWin);
-        Click(Manager.Multiply2XButton);
         Assert.Equal("ROUND 1/5", DoubleUp.RoundNumText.text);
         Assert.All(DoubleUp.ListCards, card => Assert.True(card.GetComponent<CardScript>().Shirt.activeSelf));
 
@@ -162,13 +158,7 @@ public class JobTests : GameTest
     [Fact]
     public void FreeGames_ThreeScattersGiveTenFreeSpinsThenTheSummaryAndTheCredit()
     {
-        Saved(2000, 1, 1, 40);
-        Start();
-        Lay(Nine, Ten, Jack, Queen, King);
-        LayStrip(0, GameScene.Scatter, Nine, Ten);
-        LayStrip(1, GameScene.Scatter, Jack, Queen);
-        LayStrip(2, GameScene.Scatter, King, Ace);
-        Click(Manager.SpinButton);
+        SpinThreeScatters();
         Run(3.5f);
         Assert.Equal("YOU WON 10 FREE GAMES", Manager.ShowedFreeGameMenu.GetComponent<MenuFreeGameScript>().InfoText.text);
         Assert.Equal(1999 + 2, Credits);

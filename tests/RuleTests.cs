@@ -6,19 +6,6 @@ using Xunit;
 /// </summary>
 public class RuleTests : GameTest
 {
-    /// <summary>
-    /// With one card in the deck, every card dealt ties with the dealer's and so wins.
-    /// </summary>
-    void WinAndDoubleUp(params string[] deck)
-    {
-        Saved(2000, 1, 1, 40);
-        Start();
-        if (deck.Length > 0)
-            LayDeck(deck);
-        Spin(Ace, Ace, Ace, Nine, Ten);
-        Click(Manager.Multiply2XButton);
-    }
-
     [Fact]
     public void DoubleUp_ALostRoundAfterAWonOnePaysNothing()
     {
@@ -73,24 +60,11 @@ public class RuleTests : GameTest
         Assert.Contains("А бабла то нету!", Log.ToString());
     }
 
-    /// <summary>
-    /// Three scatters on the first three reels win ten free games, and their banner has gone.
-    /// </summary>
-    void WinFreeGames()
-    {
-        Saved(2000, 1, 1, 40);
-        Start();
-        Lay(Nine, Ten, Jack, Queen, King);
-        for (int reel = 0; reel < 3; reel++)
-            LayStrip(reel, GameScene.Scatter, Nine + 2 * reel, Ten + 2 * reel);
-        Click(Manager.SpinButton);
-        Run(6.5f);
-    }
-
     [Fact]
     public void FreeGames_MoreScattersDuringThemAddTenSpins()
     {
-        WinFreeGames();
+        SpinThreeScatters();
+        Run(6.5f);
         Assert.Equal("10", Manager.QtyFreeGameText.text);
 
         Click(Manager.SpinButton);
@@ -102,7 +76,8 @@ public class RuleTests : GameTest
     [Fact]
     public void FreeGames_EndWithoutTheAdServiceStillGivesTheSpinBack()
     {
-        WinFreeGames();
+        SpinThreeScatters();
+        Run(6.5f);
         AdsSystem_Manager.Instance = null;
         for (int i = 0; i < 10; i++)
             Spin(Nine, Ten, Jack, Queen, King);
